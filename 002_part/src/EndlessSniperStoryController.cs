@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class EndlessSniperStoryController : MonoBehaviour {
+
+    public GameObject storyObject;
+
+	// Use this for initialization
+	void Start () {
+        // The story shows only when isNotNewToScopeMode is true.
+        if (GameSetting.GetInstance().playerConfiguration.isNotNewToScopeMode) {
+            storyObject.SetActive(true);
+        }
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
