@@ -57,6 +57,12 @@ public class AdPayCallback : MonoBehaviour
         callback_Str = action;
     }
 
+    // The payment id of the ad-free product.
+    public const int AD_FREE_PAY_ID = 1;
+
     public void CheckADFree (int payID){
+        if (payID == AD_FREE_PAY_ID) {
+            PlayerPrefs.SetInt("NoAds", 1);
+        }
     }
 }

@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in and the game's singletons are static: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Resets the game state between tests and plays frames as the engine would.</summary>
+public abstract class Scene : IDisposable
+{
+    protected readonly StringWriter log = new StringWriter();
+    private readonly TextWriter console = Console.Out;
+
+    protected Scene()
+    {
+        Application.LoadLevel("test");
+        GameSetting.GetInstance().playerConfiguration = new PlayerConfiguration();
+        GameSetting.GetInstance().dailyTaskController = new DailyTaskController();
+        GameSetting.GetInstance().weapons.ForEach(w => w.level = 0);
+        LevelController.GetInstance().levelStack.Clear();
+        LevelController.GetInstance().transmitObject = null;
+        PlayerPrefs.SetInt("NoAds", 0);
+        Console.SetOut(log);
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+    }
+
+    protected static void Run(float seconds, float step = 0.1f)
+    {
+        for (int i = (int)Math.Round(seconds / step); i > 0; i--) Engine.RunFrame(step);
+    }
+
+    protected static T Add<T>(string name = "object") where T : Component, new()
+    {
+        return new GameObject(name).AddComponent<T>();
+    }
+
+    protected string TakeLog()
+    {
+        string text = log.ToString();
+        log.GetStringBuilder().Clear();
+        return text;
+    }
+}
