@@ -2,19 +2,10 @@
 // fields, passes a player's touches, button presses and shots, and plays frames.
 using System;
 using UnityEngine;
+using static Scenes;
 
 public static class Program
 {
-    private static void Run(float seconds)
-    {
-        for (int i = (int)Math.Round(seconds / 0.1f); i > 0; i--) Engine.RunFrame(0.1f);
-    }
-
-    private static T Add<T>(string name = "object") where T : Component, new()
-    {
-        return new GameObject(name).AddComponent<T>();
-    }
-
     private static void Step(string text)
     {
         Console.WriteLine();
@@ -62,7 +53,7 @@ public static class Program
         Console.WriteLine("loaded level " + Application.loadedLevelName);
 
         Step("Endless run");
-        EndlessSniperController controller = Endless(out EndlessSniperSFSM sfsm);
+        EndlessSniperController controller = Endless(4, out EndlessSniperSFSM sfsm);
         Run(1.2f);
         for (int wave = 1; wave < 5; wave++)
         {
@@ -89,61 +80,5 @@ public static class Program
             + ", cash " + reward.resource.cash + ", headshot cash " + reward.headshotCash + ", exp " + reward.exp
             + ", endless gold " + reward.endlessResource.gold + ", endless cash " + reward.endlessResource.cash
             + ", lost HP " + reward.lostHP + ", time " + reward.time + " s");
-    }
-
-    private static EndlessSniperMissionViewController Picker()
-    {
-        EndlessSniperMissionViewController view = Add<EndlessSniperMissionViewController>("picker");
-        view.gameEntry = Add<GameEntry>("GameEntry");
-        view.gameEntry.weaponManager = new GameObject("weapon manager");
-        view.sniperBg = Add<UISprite>();
-        view.sniperSprite = Add<UISprite>();
-        view.svdBg = Add<UISprite>();
-        view.svdSprite = Add<UISprite>();
-        view.maxEndlessSniperWaveLabel = Add<UILabel>();
-        view.waveNameLabel = Add<UILabel>();
-        view.unlockLabel = Add<UILabel>();
-        view.helper = new GameObject("helper");
-        view.helper.SetActive(false);
-        view.rewards = new EndlessSniperMissionWaveRewardViewController[3];
-        for (int i = 0; i < 3; i++)
-        {
-            view.rewards[i] = Add<EndlessSniperMissionWaveRewardViewController>();
-            view.rewards[i].waveLabel = Add<UILabel>();
-            view.rewards[i].cashLabel = Add<UILabel>();
-            view.rewards[i].goldLabel = Add<UILabel>();
-            view.rewards[i].expLabel = Add<UILabel>();
-        }
-        view.startBtn = new GameObject("start");
-        view.ws1 = Add<UIWeaponStarController>();
-        view.ws2 = Add<UIWeaponStarController>();
-        view.ws1.stars = view.ws2.stars = new UISprite[0];
-        view.leftWeaponInfoSprite = Add<UISprite>();
-        view.rightWeaponInfoSprite = Add<UISprite>();
-        return view;
-    }
-
-    private static EndlessSniperController Endless(out EndlessSniperSFSM sfsm)
-    {
-        EndlessSniperController controller = Add<EndlessSniperController>("EndlessSniperController");
-        controller.endlessSniperUIManager = Add<EndlessSniperUIManager>();
-        controller.endlessSniperUIManager.killNumLabel = Add<UILabel>();
-        controller.endlessSniperUIManager.bestWaveLabel = Add<UILabel>();
-        controller.endlessSniperUIManager.bestWaveRewardLabel = Add<UILabel>();
-        controller.waveLabel = Add<UILabel>();
-        controller.warningLabel = Add<UILabel>();
-        controller.failEffect = new GameObject("fail effect");
-        controller.failEffect.SetActive(false);
-        controller.inGameUI = new GameObject("in-game UI");
-        sfsm = Add<EndlessSniperSFSM>("EndlessSniperSFSM");
-        sfsm.state = new EndlessSniperSFSM.State { deltaTime = 1 };
-        for (int i = 0; i < 4; i++)
-        {
-            GameObject generator = new GameObject("generator " + i);
-            generator.AddComponent<EndlessSniperZombieGenerator>();
-            generator.SetActive(false);
-            sfsm.state.eventList.Add(generator);
-        }
-        return controller;
     }
 }

@@ -184,8 +184,14 @@ namespace UnityEngine
                 {
                     foreach (Component c in go.components.ToArray())
                     {
-                        if (!(c is MonoBehaviour b) || !go.activeSelf || !b.alive || (method == "Start") == b.started) continue;
-                        if (method == "Start") b.started = true;
+                        if (!(c is MonoBehaviour b) || !go.activeSelf || !b.alive) continue;
+                        // Start runs once, before the first Update; a behaviour added mid-frame starts next frame.
+                        if (method == "Start")
+                        {
+                            if (b.started) continue;
+                            b.started = true;
+                        }
+                        else if (!b.started) continue;
                         b.Call(method);
                     }
                 }

@@ -1,7 +1,8 @@
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
-public class AdTests : Scene
+public class AdTests : GameTest
 {
     private readonly Adunion4Unity ads = Adunion4Unity.Instance;
 

@@ -1,50 +1,17 @@
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
-public class ScreenTests : Scene
+public class ScreenTests : GameTest
 {
     private readonly EndlessSniperMissionViewController view;
     private readonly PlayerConfiguration player;
 
     public ScreenTests()
     {
-        view = Add<EndlessSniperMissionViewController>("picker");
+        view = Picker();
         player = GameSetting.GetInstance().playerConfiguration;
-        view.gameEntry = Add<GameEntry>();
-        view.gameEntry.weaponManager = new GameObject("weapon manager");
-        view.gameEntry.weaponManager.SetActive(false);
-        view.sniperBg = Add<UISprite>();
-        view.sniperSprite = Add<UISprite>();
-        view.svdBg = Add<UISprite>();
-        view.svdSprite = Add<UISprite>();
-        view.maxEndlessSniperWaveLabel = Add<UILabel>();
-        view.waveNameLabel = Add<UILabel>();
-        view.unlockLabel = Add<UILabel>();
-        view.helper = new GameObject("helper");
-        view.helper.SetActive(false);
-        view.rewards = new EndlessSniperMissionWaveRewardViewController[3];
-        for (int i = 0; i < 3; i++)
-        {
-            view.rewards[i] = Add<EndlessSniperMissionWaveRewardViewController>();
-            view.rewards[i].waveLabel = Add<UILabel>();
-            view.rewards[i].cashLabel = Add<UILabel>();
-            view.rewards[i].goldLabel = Add<UILabel>();
-            view.rewards[i].expLabel = Add<UILabel>();
-        }
-        view.startBtn = new GameObject("start");
-        view.ws1 = Stars();
-        view.ws2 = Stars();
-        view.leftWeaponInfoSprite = Add<UISprite>();
-        view.rightWeaponInfoSprite = Add<UISprite>();
         GameSetting.GetInstance().weaponWithName("Sniper").level = 2;
-    }
-
-    private static UIWeaponStarController Stars()
-    {
-        UIWeaponStarController stars = Add<UIWeaponStarController>();
-        stars.stars = new UISprite[6];
-        for (int i = 0; i < 6; i++) stars.stars[i] = Add<UISprite>();
-        return stars;
     }
 
     [Fact]

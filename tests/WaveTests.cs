@@ -1,8 +1,9 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
-public class WaveTests : Scene
+public class WaveTests : GameTest
 {
     private readonly EndlessSniperController controller;
     private readonly EndlessSniperSFSM sfsm;
@@ -11,25 +12,8 @@ public class WaveTests : Scene
     public WaveTests()
     {
         player = GameSetting.GetInstance().playerConfiguration;
-        controller = Add<EndlessSniperController>("EndlessSniperController");
-        controller.endlessSniperUIManager = Add<EndlessSniperUIManager>();
-        controller.endlessSniperUIManager.killNumLabel = Add<UILabel>();
-        controller.endlessSniperUIManager.bestWaveLabel = Add<UILabel>();
-        controller.endlessSniperUIManager.bestWaveRewardLabel = Add<UILabel>();
-        controller.waveLabel = Add<UILabel>();
-        controller.warningLabel = Add<UILabel>();
-        controller.failEffect = new GameObject("fail effect");
-        controller.failEffect.SetActive(false);
-        controller.inGameUI = new GameObject("in-game UI");
-        sfsm = Add<EndlessSniperSFSM>("sfsm");
-        sfsm.state = new EndlessSniperSFSM.State { deltaTime = 1, warningFrontWord = true };
-        for (int i = 0; i < 2; i++)
-        {
-            GameObject generator = new GameObject("generator " + i);
-            generator.AddComponent<EndlessSniperZombieGenerator>();
-            generator.SetActive(false);
-            sfsm.state.eventList.Add(generator);
-        }
+        controller = Endless(2, out sfsm);
+        sfsm.state.warningFrontWord = true;
         Run(1.2f);
     }
 

@@ -2,17 +2,18 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 // The engine stand-in and the game's singletons are static: tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Resets the game state between tests and plays frames as the engine would.</summary>
-public abstract class Scene : IDisposable
+public abstract class GameTest : IDisposable
 {
     protected readonly StringWriter log = new StringWriter();
     private readonly TextWriter console = Console.Out;
 
-    protected Scene()
+    protected GameTest()
     {
         Application.LoadLevel("test");
         GameSetting.GetInstance().playerConfiguration = new PlayerConfiguration();
@@ -27,16 +28,6 @@ public abstract class Scene : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
-    }
-
-    protected static void Run(float seconds, float step = 0.1f)
-    {
-        for (int i = (int)Math.Round(seconds / step); i > 0; i--) Engine.RunFrame(step);
-    }
-
-    protected static T Add<T>(string name = "object") where T : Component, new()
-    {
-        return new GameObject(name).AddComponent<T>();
     }
 
     protected string TakeLog()
