@@ -2,12 +2,11 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
-using static Scenes;
 
 // The engine stand-in and the game's singletons are static: tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Resets the game state between tests and plays frames as the engine would.</summary>
+/// <summary>Resets the game state before each test and captures what it logs.</summary>
 public abstract class GameTest : IDisposable
 {
     protected readonly StringWriter log = new StringWriter();
