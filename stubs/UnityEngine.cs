@@ -175,7 +175,6 @@ namespace UnityEngine
         {
             frame++;
             while (nativeMessages.Count > 0) nativeMessages.Dequeue()();
-            Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             Time.realtimeSinceStartup += deltaTime;
             foreach (string method in new[] { "Start", "Update", "LateUpdate" })

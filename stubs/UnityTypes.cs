@@ -11,7 +11,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; internal set; }
-        public static float deltaTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
     }
 
