@@ -134,5 +134,9 @@ public class AdTests : GameTest
         pay.handleResult("1," + AdPayCallback.AD_FREE_PAY_ID + ",noads");
         Assert.Equal("coins", paid);
         Assert.Equal(1, PlayerPrefs.GetInt("NoAds", 0));
+
+        pay.SetCallback(s => paid = s);
+        pay.handleResult("1,2,coins,100");
+        Assert.Equal("coins,100", paid);
     }
 }

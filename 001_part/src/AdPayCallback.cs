@@ -36,7 +36,7 @@ public class AdPayCallback : MonoBehaviour
             // The text needs at least three fields: status, numeric id and text. Fewer fields or a
             // non-numeric id throw. The callback runs once and is then cleared, so each payment
             // needs a new SetCallback.
-            string[] split = result.Split(',');
+            string[] split = result.Split(new char[] { ',' }, 3);
             if (split[0].Equals("1")) {
                 Debug.Log("+++AdPayCallback payid : " + split[1]);
                 Debug.Log("+++AdPayCallback payStr : " + split[2]);
