@@ -194,8 +194,8 @@ public class Adunion4Unity
         if (mAndroidPayClass != null) {
             Debug.Log("+++ pay id: " + payid);
             Debug.Log("+++ pay Str: " + payStr);
-            // AdPayCallback splits results on commas. If native code echoes payStr back, a payStr
-            // containing a comma reaches the callback cut at its first comma.
+            // AdPayCallback splits results into at most three fields, so a payStr echoed back by
+            // native code reaches the callback whole, commas included.
             mAndroidPayClass.CallStatic("doCharge", payid, payStr);
         }
     }
