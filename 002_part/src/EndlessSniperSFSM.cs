@@ -168,9 +168,8 @@ public class EndlessSniperSFSM : MonoBehaviour {
         }
     }
     public static Resource GetResourceWithWave(int wave) {
-        int w = wave;
         // Wave 10 gives (int)31.6*5 = 155.
-        return new Resource(0, (int)Mathf.Pow(w,1.5f)*5);
+        return new Resource(0, (int)Mathf.Pow(wave,1.5f)*5);
     }
 
 	// Use this for initialization
@@ -205,7 +204,6 @@ public class EndlessSniperSFSM : MonoBehaviour {
     {
 
         Debug.Log("SFSM OnEvent Done :" + ev._fkInstanceID);
-        State state = this.state;
         bool finish = true;
         foreach (GameObject go in state.eventList)
         {
@@ -302,7 +300,7 @@ public class EndlessSniperSFSM : MonoBehaviour {
             state.eventList[position] = temp;
         }
 
-        float temp2 = t1Rate + t2Rate + t3Rate + t4Rate;
+        float totalRate = t1Rate + t2Rate + t3Rate + t4Rate;
 
         for (int count = 0; count < state.eventList.Count; count ++) {
                 GameObject go = state.eventList[count];
@@ -320,7 +318,7 @@ public class EndlessSniperSFSM : MonoBehaviour {
                     {
                         // The weights need not sum to 1. A roll below t1Rate picks t1, otherwise
                         // each next band is tried in turn.
-                        float rate = Random.Range(0.0f, temp2);
+                        float rate = Random.Range(0.0f, totalRate);
 
                         if (rate < t1Rate)
                         {
