@@ -146,11 +146,11 @@ public class EndlessSniperMissionViewController : MonoBehaviour {
 
         // Next multiple of 5 strictly above the best wave. Best 12 gives 15, best 15 gives 20,
         // best 0 gives 5. The rows then show 15, 20 and 25.
-        int temp = (wave/5 + 1)*5;
+        int nextRewardWave = (wave/5 + 1)*5;
 
         // Needs at least three entries in rewards.
         for (int i = 0; i < 3; i ++ ) {
-            rewards[i].updateData((temp+i*5), EndlessSniperSFSM.fWaveResource(temp + i * 5), EndlessSniperSFSM.fWaveExp(temp + i * 5));
+            rewards[i].updateData((nextRewardWave+i*5), EndlessSniperSFSM.fWaveResource(nextRewardWave + i * 5), EndlessSniperSFSM.fWaveExp(nextRewardWave + i * 5));
         }
 
         ws1.setStar(GameSetting.GetInstance().weaponWithName("Sniper").maxLevel, GameSetting.GetInstance().weaponWithName("Sniper").level);
